@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class KnifeSoundController : MonoBehaviour {
+
+	AudioSource audio;
+	public AudioClip[] shoot;
+	public AudioClip shootEmpty;
+	
+	public AudioClip boltpull;
+	
+	// Use this for initialization
+	void Awake () {
+		audio =this.gameObject.AddComponent("AudioSource")as AudioSource;
+	 	audio.loop = false;
+		audio.playOnAwake = false;
+		audio.clip = shootEmpty;
+		audio.volume = 1.0f;
+	}
+	 
+	public void ShootSound(){
+		if(!GameR.bSound) return ;
+		audio.clip = shoot[Random.Range(0,shoot.Length)];
+		audio.Play();
+	}
+	
+	public void ShootEmptySound(){
+		if(!GameR.bSound) return ;
+		audio.clip = shootEmpty;
+		audio.Play();
+	}
+	
+	public void BoltpullSound(){
+		if(!GameR.bSound) return ;
+		audio.clip = boltpull;
+		audio.Play();
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public class M4SoundController : MonoBehaviour {
+	AudioSource audio;
+	public AudioClip Shoot;
+	public AudioClip clipin,clipout,boltpull;
+	
+	// Use this for initialization
+	void Awake () {
+		audio =this.gameObject.AddComponent("AudioSource")as AudioSource;
+	 	audio.loop = false;
+		audio.playOnAwake = false;
+		audio.clip = Shoot;
+		audio.volume = 1.0f;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	public void ShootSound(){
+		if(!GameR.bSound) return ;
+		audio.clip = Shoot;
+		audio.Play();
+	}
+	public void ClipSound(){
+		if(!GameR.bSound) return ;
+		audio.clip = clipout;
+		audio.Play();
+		Invoke("ClipInSound",0.25f);
+	}
+	public void ClipInSound(){
+		if(!GameR.bSound) return ;
+		audio.clip = clipin	;
+		audio.Play();
+		Invoke("BoltpullSound",0.6f);
+	}
+	public void BoltpullSound(){
+		if(!GameR.bSound) return ;
+		audio.clip = boltpull;
+		audio.Play();
+	}
+	
+}
