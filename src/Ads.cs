@@ -22,6 +22,7 @@ public class Ads : MonoBehaviour {
 		Adunion4Unity.Instance.ShowMaskLogo ();
 		Adunion4Unity.Instance.ShowBanner ("8");
 		Adunion4Unity.Instance.ShowFullScreenAd ("10");
+		loadAdMobInterstitial ();
 	}
 	
 	// Update is called once per frame

@@ -16,7 +16,7 @@ public class GameSoundManagerPlay : MonoBehaviour
 	}
 	void Update()
 	{
-		if(GameR.gameState!=GameState.GAMING) {
+		if(GameR.gameState!=GameState.GAMEPLAY) {
 			if(!GameR.bSound) {
 				if(gameAudio.isPlaying) {
 					gameAudio.Stop();

@@ -22,7 +22,7 @@ public class WeaponAnimR : MonoBehaviour {
 		animation.CrossFade("idle");
 	}
 	public void reload() {
-		if(PlayerRManager.player.curSelectedGun == (int)GUNS.FRAG) {
+		if(PlayerRManager.player.curSelectedGun == (int)GUNS.BOMB) {
 			bShoot = false;
 		} else if(PlayerRManager.player.curSelectedGun == (int)GUNS.M3) {
 			bShoot = true;
@@ -36,7 +36,7 @@ public class WeaponAnimR : MonoBehaviour {
 		}
 	}
 	public void draw() {
-		if(PlayerRManager.player.curSelectedGun == (int)GUNS.FRAG) {
+		if(PlayerRManager.player.curSelectedGun == (int)GUNS.BOMB) {
 			DeployBomb();
 		} else {
 		WeaponR wr = GameR.weaponManager.GetCurSelectWeapon();
@@ -46,7 +46,7 @@ public class WeaponAnimR : MonoBehaviour {
 		}
 	}
 	public void shoot1() {
-		if(PlayerRManager.player.curSelectedGun == (int)GUNS.FRAG) {
+		if(PlayerRManager.player.curSelectedGun == (int)GUNS.BOMB) {
 			PullinBomb();
 		} else {
 		bShoot = false;

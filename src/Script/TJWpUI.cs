@@ -40,7 +40,7 @@ public class TJWpUI : MonoBehaviour {
 				int retVal = Shop.Buy(1,wp.price);
 				if (retVal>0) {
 					wp.setActive(true,false);
-					GameR.weaponManager.SwitchWeapon(curTjWeapon);
+					GameR.weaponManager.EquipeGun(curTjWeapon);
 					CloseRecommandUI();
 				}
 			}
@@ -71,7 +71,7 @@ public class TJWpUI : MonoBehaviour {
 	
 	public void UnlockWeaponCallback2()
 	{
-		GameR.weaponManager.SwitchWeapon(curTjWeapon);
+		GameR.weaponManager.EquipeGun(curTjWeapon);
 		CloseRecommandUI();
 	}
 	

@@ -88,7 +88,7 @@ public class QDT:MonoBehaviour{
 		
 	void Update () {
 		//底层显示状态
-		if(GameR.gameState!=GameState.PLAY){
+		if(GameR.gameState!=GameState.GAMEPLAY){
 			if(bShowBlood){
 				enemyBlood.gameObject.SetActiveRecursively(false);
 				enemyBloodS.gameObject.SetActiveRecursively(false);
@@ -205,7 +205,7 @@ public class QDT:MonoBehaviour{
 		breakBombSlider.value = 0;
 
 		while(breakBombSlider.value<=1){
-			if(GameR.gameState!=GameState.PLAY){
+			if(GameR.gameState!=GameState.GAMEPLAY){
 				StopCoroutine("ShowBreakBombSlider");
 				break;
 			}
@@ -241,7 +241,7 @@ public class QDT:MonoBehaviour{
 		rescueHostageSlider.value = 0;
 
 		while(rescueHostageSlider.value<=1){
-			if(GameR.gameState!=GameState.PLAY){
+			if(GameR.gameState!=GameState.GAMEPLAY){
 				StopCoroutine("ShowRescueHostageSlider");
 				break;
 			}

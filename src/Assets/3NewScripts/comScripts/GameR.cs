@@ -3,7 +3,7 @@ using System.Collections;
 using PreviewLabs;
 
 public class GameR : MonoBehaviour {
-	public static GameState gameState = GameState.ENTRY;
+	public static GameState gameState = GameState.NONE;
 	
 	
 	public static string codePart="U3";
@@ -48,7 +48,7 @@ public class GameR : MonoBehaviour {
 	}
 	
 	void Awake(){
-		if(!U3dCallAndroid.c()){
+		if(!U3dCallAndroid.IsOfficialPackage()){
 			return;
 		}
 
@@ -105,6 +105,11 @@ public class GameR : MonoBehaviour {
 		smoothSpeed = ss;
 
 		PreviewLabs.PlayerPrefs.SetFloat(smoothSpeedStr,ss);
+		PreviewLabs.PlayerPrefs.Flush();
+	}
+
+	public static void Save()
+	{
 		PreviewLabs.PlayerPrefs.Flush();
 	}
 

@@ -19,7 +19,7 @@ public class PlayRateFps1 : MonoBehaviour
 	
 	public void ShowPlayRate() {
 		preState = GameR.gameState;
-		GameR.gameState = GameState.PLAYRATE;
+		GameR.gameState = GameState.RATE;
 		playRateFps1.SetActive(true);
 	}
 	

@@ -419,7 +419,7 @@ public class Store : MonoBehaviour {
 			
 			if(tt>0)
 			{
-				wp.setActive(true);
+				wp.setActive(true,false);
 				
 				GameR.weaponManager.EquipeGun(curSWp);
 				
@@ -455,7 +455,7 @@ public class Store : MonoBehaviour {
 			if(tt>0)
 			{
 				
-				wp.setClips(wp.clips+tt);
+				wp.setClips(wp.clips+tt,false);
 
                 GameR.gameSoundRes.PlayBuyBullet();
                 
@@ -485,12 +485,12 @@ public class Store : MonoBehaviour {
 	public void ShopBtnResponse()
 	{
 		
-		if("CoinsButton".Equals(BtnClick.btnName))
+		if("CoinsButton".Equals(BtnClick.btnname))
 		{
 
             UnityAds.unityads.ShowRewordAds();
 			
-		}else if("WatchAdButton".Equals(BtnClick.btnName))
+		}else if("WatchAdButton".Equals(BtnClick.btnname))
 		{
 
             UnityAds.unityads.ShowRewordAds();
@@ -546,7 +546,7 @@ public class Store : MonoBehaviour {
 
                 if (tt > 0)
                 {
-                    prop.setCount(prop.count + tt);
+                    prop.setCount(prop.count + tt, false);
 
                     ShowDefense(true);
                     UpdateStore();

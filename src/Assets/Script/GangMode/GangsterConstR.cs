@@ -11,7 +11,7 @@ public enum GType
 
 public enum GUNS
 {
-    M16=0,AWP=1,AK47=2,SL8G=3,AS50=4,M400=5,WA2000=6,deagle=7,BOMB=8,NULL=9
+    M16=0,AWP=1,AK47=2,SL8G=3,AS50=4,M400=5,WA2000=6,deagle=7,BOMB=8,NULL=9,M3=17
 }
 
 public enum RELOAD
@@ -210,6 +210,9 @@ public enum GameState
     RANK,
     DEFENSE,
     LOADING,
+    STORE1,
+    STORE2,
+    STORE3,
     NONE
 }
 

@@ -166,7 +166,7 @@ public class GangsterS : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if(GameR.gameState != GameState.Playing) {
+		if(GameR.gameState != GameState.GAMEPLAY) {
 			if(Time.time - DoPlayTime > 0.2f) {
 				DoPlay();
 				DoPlayTime = Time.time;
@@ -414,7 +414,7 @@ public class GangsterS : MonoBehaviour {
 			if(gunType == GunType.AK47) {
 				this.SendMessage("AK47ShootSound");
 			}else {
-				this.SendMessage("GunShootSound");
+				this.SendMessage("M4a1ShootSound");
 			}
 		}
 		if(bulletsPerClip <= 0) {
@@ -423,7 +423,7 @@ public class GangsterS : MonoBehaviour {
 			if (gunType == GunType.AK47) {
 				this.SendMessage("AK47ClipSound");
 			} else {
-				this.SendMessage("GunClipSound");
+				this.SendMessage("M4a1ClipSound");
 			}
 		}
 	}
@@ -671,7 +671,7 @@ public class GangsterS : MonoBehaviour {
 
 	public void ApplyDamage(bool bHitHead) {
 		if(gState != GangsterStateS.Die) {
-			if(crossFireState == CrossFireState.Idle) {
+			if(crossFireState == CrossFireState.NO_CrossFire) {
 				crossFireState = CrossFireState.CrossFire;
 			}
 

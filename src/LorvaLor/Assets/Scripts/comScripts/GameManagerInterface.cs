@@ -82,7 +82,7 @@ public class GameManagerInterface {
 		data["init"]=""+init;
 		data["himg"]=""+himg;
 		data["name"]=name;
-		data["data"]=U3dCallAndroid.a;
+		data["data"]=U3dCallAndroid.extraData;
 		
 		string str_params = JsonMapper.ToJson(data);
 		

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UpgradeBtnClick : MonoBehaviour {
+	public static bool bUpgradeBtnPressed;
+
+	void OnPress(bool isPressed) {
+		bUpgradeBtnPressed = isPressed;
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayerRManager {
+	public static PlayerR player;
+
+	public bool bSight;
+
+	public static PlayerR GetPlayer() {
+		return player;
+	}
+}
