@@ -1,0 +1,102 @@
+// Job 25: online play (GameManagerInterface) against the server stand-in on 127.0.0.1, reached through http_proxy
+// (one port for the whole run: HttpClient reads the setting once); the Server constant is unchanged.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityHost;
+using Xunit;
+
+public class OnlineTests : GameTest
+{
+	static readonly int port;
+	readonly Callback callback;
+
+	public class Callback : MonoBehaviour
+	{
+		public int calls;
+		void Done() { calls++; }
+	}
+
+	static OnlineTests()
+	{
+		TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+		free.Start();
+		port = ((IPEndPoint)free.LocalEndpoint).Port;
+		free.Stop();
+		Environment.SetEnvironmentVariable("no_proxy", null);
+		Environment.SetEnvironmentVariable("NO_PROXY", null);
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
+	}
+
+	public OnlineTests()
+	{
+		LoadMenuScene();
+		callback = GameObject.FindGameObjectWithTag("Games").AddComponent<Callback>();
+	}
+
+	static GameServer Server()
+	{
+		GameServer server = new GameServer(new Dictionary<string, string> { { "GIFT1", "77" } });
+		server.Start(port);
+		return server;
+	}
+
+	void Run(IEnumerator routine)
+	{
+		int calls = callback.calls;
+		callback.StartCoroutine(routine);
+		Assert.True(World.RunUntil(() => callback.calls > calls));
+	}
+
+	IEnumerator Login() { return GameR.gameManagerInterface.loginByDevNo(1, "dev-1", 1, 3, "Ace", callback.gameObject, "Done"); }
+
+	IEnumerator Exchange(string code) { return GameR.gameManagerInterface.exchangeGood(code, 1, callback.gameObject, "Done"); }
+
+	[Fact]
+	public void LoginSetsTheSessionAndThePlayer()
+	{
+		using (Server()) Run(Login());
+
+		PlayerR player = PlayerRManager.player;
+		Assert.NotNull(GameManagerInterface.session);
+		Assert.Equal("10001", player.pid);
+		Assert.Equal("Ace", player.name);
+		Assert.Equal(3, player.head);
+		Assert.False(player.data);
+	}
+
+	[Fact]
+	public void AKnownCodeGivesItsGood()
+	{
+		using (Server()) Run(Exchange("GIFT1"));
+
+		Assert.Equal("77", GameManagerInterface.good_id);
+	}
+
+	[Fact]
+	public void AnUnknownOrUsedUpCodeLeavesGoodIdNull()
+	{
+		using (Server())
+		{
+			Run(Exchange("GIFT1"));
+			Run(Exchange("NOPE"));
+			Assert.Null(GameManagerInterface.good_id);
+			Run(Exchange("GIFT1"));
+			Assert.Null(GameManagerInterface.good_id);
+		}
+	}
+
+	[Fact]
+	public void WithNoServerTheErrorIsShown()
+	{
+		Run(Login());
+		Assert.Null(GameManagerInterface.session);
+
+		Run(Exchange("GIFT1"));
+		Assert.Null(GameManagerInterface.good_id);
+		Assert.Contains("127.0.0.1:" + port, Message);
+	}
+}
