@@ -18,6 +18,7 @@ public class GangsterManagerS : MonoBehaviour {
 		gCountKilled_DefaultMode = 0;
 		headshots = 0;
 		GangsterS.ResetGangster();
+		GangsterS.gangsterPoints = GangsterS.hidePoints = null;
 		playTime = Time.time;
 		gCountOneLevel_DefaultMode = 4 + curSelectLevel;
 		makeGangstersWaveDefaultMode();

@@ -83,6 +83,7 @@ public class MapManagerR : object {
         map5.setIndex(4);
         map5.setPrice(22000);
         map5.setSpriteName("map3t");
+        map5.playerPosCount = 5;
         map5.initMap();
         maps.Add(map5);
 
