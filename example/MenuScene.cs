@@ -29,14 +29,15 @@ public static class MenuScene
 		return go;
 	}
 
-	static UILabel Label(string name, Transform parent, string text = "")
+	public static UILabel Label(string name, Transform parent, string text = "")
 	{
 		UILabel label = Add<UILabel>(name, parent);
 		label.text = text;
 		return label;
 	}
 
-	public static void Build()
+	// What each screen scene holds: the "Games"-tagged GameR with its sounds, purchases and ads; the UI root with ShowMessage.
+	public static Transform Common()
 	{
 		GameObject games = Obj("GameR", null);
 		games.tag = "Games";
@@ -54,7 +55,12 @@ public static class MenuScene
 		ShowMessage message = Add<ShowMessage>("ShowMessage", root);
 		message.label = Label("MessageLabel", message.transform);
 		message.label.gameObject.SetActive(false);
+		return root;
+	}
 
+	public static void Build()
+	{
+		Transform root = Common();
 		Loading loading = Add<Loading>("Loading", root);
 		loading.loadObj = Obj("LoadingPanel", loading.transform, false);
 

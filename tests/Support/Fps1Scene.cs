@@ -14,8 +14,6 @@ public static class Fps1Scene
 		World.Frame();
 	}
 
-	static UILabel Label(string name, Transform parent) { return Add<UILabel>(name, parent); }
-
 	static void Buttons(GameObject panel, MonoBehaviour target, params string[] names)
 	{
 		foreach (string name in names) Button(name, panel.transform, target, "OnClick");
@@ -37,16 +35,7 @@ public static class Fps1Scene
 
 	public static void Build()
 	{
-		GameObject games = Obj("GameR", null);
-		games.tag = "Games";
-		games.AddComponent<GameSoundResR>();
-		games.AddComponent<GameR>();
-		games.AddComponent<Ads>();
-
-		Transform root = Obj("UI Root", null).transform;
-		ShowMessage message = Add<ShowMessage>("ShowMessage", root);
-		message.label = Label("MessageLabel", message.transform);
-		message.label.gameObject.SetActive(false);
+		Transform root = Common();
 
 		MenuFps1 menu = Add<MenuFps1>("MenuFps1", root);
 		menu.menuFps1 = Obj("Menu", menu.transform);
