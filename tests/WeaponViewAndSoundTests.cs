@@ -31,7 +31,7 @@ public class WeaponViewAndSoundTests : GameSceneTest
 	static GameObject Sounds(Type type)
 	{
 		GameObject go = new GameObject(type.Name);
-		GameScene.Clips(go.AddComponent(type));
+		GameScene.Clips(go.AddComponent(type.Name));
 		return go;
 	}
 

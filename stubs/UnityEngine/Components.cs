@@ -56,7 +56,7 @@ namespace UnityEngine
         public void Stop() { playing = false; }
     }
 
-    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4 }
 
     public class AnimationClip : Object
     {
@@ -82,15 +82,9 @@ namespace UnityEngine
             get
             {
                 AnimationState s;
-                if (!states.TryGetValue(name, out s)) AddClip(new AnimationClip { name = name }, name);
-                return states[name];
+                if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name, clip = new AnimationClip { name = name } };
+                return s;
             }
-        }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            states = new Dictionary<string, AnimationState>(states);
-            states[newName] = new AnimationState { name = newName, clip = clip };
         }
 
         public bool isPlaying { get { return current != null && Playing(current); } }
@@ -99,7 +93,7 @@ namespace UnityEngine
 
         static bool Playing(AnimationState s)
         {
-            if (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong || s.wrapMode == WrapMode.ClampForever) return true;
+            if (s.wrapMode == WrapMode.Loop || s.wrapMode == WrapMode.PingPong) return true;
             float speed = System.Math.Abs(s.speed);
             return speed > 0 && (Time.time - s.startTime) * speed < s.clip.length;
         }

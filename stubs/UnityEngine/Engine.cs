@@ -138,7 +138,6 @@ namespace UnityEngine
             map[source.transform] = go.transform;
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
-            go.transform.localScale = source.transform.localScale;
             if (parent != null) go.transform.parent = parent;
             foreach (Component c in source.components)
             {

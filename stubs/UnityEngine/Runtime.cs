@@ -18,7 +18,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Write("" + message, false); }
-        public static void LogWarning(object message) { Engine.Write("Warning: " + message, false); }
         public static void LogError(object message) { Engine.Write("Error: " + message, true); }
     }
 
@@ -28,14 +27,14 @@ namespace UnityEngine
         public static int height { get { return 480; } }
     }
 
-    public enum KeyCode { None, Escape, Return, Space, Menu }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) { return Engine.keysDown.Contains(key); }
     }
 
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, Android }
 
     public static class Application
     {

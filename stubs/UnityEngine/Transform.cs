@@ -9,7 +9,6 @@ namespace UnityEngine
         Transform parentTransform;
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
-        public Vector3 localScale = new Vector3(1, 1, 1);
 
         public Transform parent
         {

@@ -142,7 +142,7 @@ public static class GameScene
 	{
 		foreach (FieldInfo f in script.GetType().GetFields())
 			if (f.GetValue(script) == null && (f.FieldType.IsSubclassOf(typeof(UIWidget)) || f.FieldType.IsSubclassOf(typeof(UITweener)) || f.FieldType == typeof(UISlider)))
-				f.SetValue(script, Obj(f.Name, panel ?? script.transform, shown).AddComponent(f.FieldType));
+				f.SetValue(script, Obj(f.Name, panel ?? script.transform, shown).AddComponent(f.FieldType.Name));
 	}
 
 	static void Widgets(MonoBehaviour script, bool shown) { Widgets(script, null, shown); }
