@@ -1,5 +1,4 @@
 // Stand-in for NGUI (Tasharen's UI kit): the atlas; the art is not here, so every sprite is a blank placeholder of a size.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UISpriteData
@@ -11,19 +10,12 @@ public class UISpriteData
 
 public class UIAtlas : MonoBehaviour
 {
-    // Size of the placeholder answered for a name the scene did not list.
+    // Size of the blank placeholder answered for every sprite.
     public int defaultWidth = 100;
     public int defaultHeight = 50;
 
-    // Sprites a scene may list with their own size.
-    public List<UISpriteData> spriteList = new List<UISpriteData>();
-
     public UISpriteData GetSprite(string name)
     {
-        foreach (UISpriteData sprite in spriteList)
-        {
-            if (sprite != null && sprite.name == name) return sprite;
-        }
         UISpriteData blank = new UISpriteData();
         blank.name = name;
         blank.width = defaultWidth;

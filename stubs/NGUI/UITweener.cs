@@ -7,14 +7,13 @@ public class UITweener : MonoBehaviour
     public float duration = 1f;
 
     // 0 at the beginning, 1 at the end; moves while the tweener is enabled.
-    public float tweenFactor;
+    float tweenFactor;
 
-    private bool forward = true;
+    bool forward = true;
 
     public void ResetToBeginning()
     {
         tweenFactor = forward ? 0f : 1f;
-        OnUpdate(tweenFactor);
     }
 
     public void PlayForward()
@@ -33,35 +32,12 @@ public class UITweener : MonoBehaviour
     {
         float step = duration > 0f ? Time.unscaledDeltaTime / duration : 1f;
         tweenFactor = Math.Clamp(tweenFactor + (forward ? step : -step), 0f, 1f);
-        OnUpdate(tweenFactor);
         if (forward ? tweenFactor >= 1f : tweenFactor <= 0f) enabled = false;
     }
-
-    // What a tween does at a factor.
-    protected virtual void OnUpdate(float factor)
-    {
-    }
 }
 
-public class TweenScale : UITweener
-{
-    public Vector3 from;
-    public Vector3 to;
-}
+public class TweenScale : UITweener { }
 
-public class TweenAlpha : UITweener
-{
-    public float from = 1f;
-    public float to = 1f;
-}
+public class TweenAlpha : UITweener { }
 
-public class TweenPosition : UITweener
-{
-    public Vector3 from;
-    public Vector3 to;
-
-    protected override void OnUpdate(float factor)
-    {
-        transform.localPosition = Vector3.Lerp(from, to, factor);
-    }
-}
+public class TweenPosition : UITweener { }
