@@ -14,7 +14,6 @@ namespace UnityHost
 
         public static IReadOnlyList<string> Log { get { lock (Engine.log) return Engine.log.ToArray(); } }
         public static IReadOnlyList<string> Errors { get { lock (Engine.log) return Engine.errors.ToArray(); } }
-        public static bool Echo { get { return Engine.echo; } set { Engine.echo = value; } }
         public static bool QuitRequested { get { return Application.quitRequested; } }
         public static string LoadedScene { get { return Application.loadedLevelName; } }
 

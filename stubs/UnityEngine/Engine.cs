@@ -24,7 +24,6 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         internal static readonly List<string> log = new List<string>();
         internal static readonly List<string> errors = new List<string>();
-        internal static bool echo;
         internal static int frame;
         internal static Scene pendingScene;
         internal static AsyncOperation pendingLoad;
@@ -38,7 +37,6 @@ namespace UnityEngine
                 log.Add(line);
                 if (error) errors.Add(line);
             }
-            if (echo) Console.WriteLine(line);
         }
 
         internal static MethodInfo Method(Type type, string name, int parameters)
