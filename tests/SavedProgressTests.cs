@@ -1,9 +1,10 @@
 // Job 26: saved progress (PreviewLabs.PlayerPrefs) comes back after a restart: a new world over the same prefs folder, new managers.
+// Also the in-game defense upgrade (job 18) and the menu store's settings saved by Exit (jobs 7, 2).
 using UnityEngine;
 using UnityHost;
 using Xunit;
 
-public class SavedProgressTests : GameTest
+public class SavedProgressTests : GameSceneTest
 {
 	[Fact]
 	public void ProgressComesBackAfterARestart()
@@ -41,5 +42,46 @@ public class SavedProgressTests : GameTest
 		Assert.Equal(2, GameR.propManager.getCurSelectedArmor().getDamage());
 		Assert.Equal(0.8f, GameR.sensitivityValue);
 		Assert.Equal(0.3f, GameR.smoothSpeed);
+	}
+
+	[Fact]
+	public void TheDefenseUpgradeMadeInGameComesBack()
+	{
+		LoadGame();
+		UpgradeUI up = UpgradeUI.upgradeUIScript;
+		GameObject button = Find(up.upgradeUI, "Upgrade");
+		player.setCoins(1000);
+		up.ShowUpgrade(true);
+		World.Hold(button);
+		World.Run(19 * World.FrameTime);
+		World.Release(button);
+		Tap(up.upgradeUI, "OK");
+
+		World.Reset(Application.persistentDataPath);
+		player = StartManagers();
+
+		Assert.Equal(1, player.level);
+		Assert.Equal(0.12f, player.levelUpgrade, 3);
+	}
+
+	[Fact]
+	public void TheMenuSettingsComeBackAfterExit()
+	{
+		LoadMenuScene();
+		World.Run(5.1f);
+		Store store = Store.storeScript;
+		Tap(Menu.menuScript.menuObj, "Set");
+		store.sensitivity.value = 0.4f;
+		store.OnSSliderChange();
+		store.smoothSpeedSlider.value = 0.65f;
+		store.OnSSliderChange2();
+		Tap(store.storeObj, "Back");
+		Tap(Menu.menuScript.menuObj, "Exit");
+
+		World.Reset(Application.persistentDataPath);
+		StartManagers();
+
+		Assert.Equal(1f, GameR.sensitivityValue, 3);
+		Assert.Equal(1.5f, GameR.smoothSpeed, 3);
 	}
 }

@@ -110,6 +110,8 @@ public class GameR : MonoBehaviour {
 
 	public static void Save()
 	{
+		SetSensitivityValue(sensitivityValue);
+		SetSmoothSpeed(smoothSpeed);
 		PreviewLabs.PlayerPrefs.Flush();
 	}
 

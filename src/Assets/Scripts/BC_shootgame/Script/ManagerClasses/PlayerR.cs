@@ -429,6 +429,8 @@ public class PlayerR : System.Object
         curSelectedSubGun = PlayerPrefs.GetInt(PlayerRCurSelectedSubGun, 0);
         deflevel = PlayerPrefs.GetInt(PlayerRLevel, 0);
         deflevelUpgrade = PlayerPrefs.GetFloat(PlayerRLevelUpgrade, 0);
+        level = PlayerPrefs.GetInt(PlayerRLevel, 0);
+        levelUpgrade = PlayerPrefs.GetFloat(PlayerRLevelUpgrade, 0);
         CWin = PlayerPrefs.GetInt(PlayerRCWin, 0);
         CLost = PlayerPrefs.GetInt(PlayerRCLost, 0);
         CKills = PlayerPrefs.GetInt(PlayerRCKills, 0);
