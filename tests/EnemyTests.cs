@@ -20,7 +20,8 @@ public class EnemyTests : GameSceneTest
 		Actor playerHit = GameObject.FindGameObjectWithTag("Player").GetComponent<Actor>();
 		Assert.True(World.RunUntil(() => playerHit.got.Contains("hurt")));
 		Assert.Contains(Gangsters(), g => g.GetComponent<AudioSource>().isPlaying && g.GetComponent<AudioSource>().clip.name.EndsWith("hoot"));
-		Assert.All(Gangsters(), g => Assert.Equal(GangsterStateS.Fighting, g.gState));
+		Assert.Single(Gangsters(), g => g.gState == GangsterStateS.Fighting); // GangsterS.fightingGCount
+		Assert.Equal(2, Gangsters().Count(g => g.gState == GangsterStateS.Hide));
 		Assert.Contains(Gangsters(), g => g.GetComponent<Actor>().got.Any(a => a.Contains("shoot")));
 		Assert.NotEmpty(Object.FindObjectsOfType(typeof(Move)));
 	}

@@ -110,6 +110,12 @@ public class GameOverTests : GameSceneTest
 		Tap(over.qOver, "RestartBtn");
 		NextScene("map1");
 		Assert.Equal(2, GangsterManagerS.curSelectLevel);
+		ZombieQModeManager.curSelectLevel = 3;
+		Over(GameMode.ZombieMode, true);
+		World.Run(1.1f);
+		Tap(over.qOver, "RestartBtn");
+		Assert.Equal(3, ZombieQModeManager.curSelectLevel);
+		NextScene("map1");
 
 		Over(GameMode.SniperMode, false);
 		World.Run(1.1f);

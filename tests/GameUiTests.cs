@@ -190,6 +190,7 @@ public class GameUiTests : GameSceneTest
 		player.setCoins(100);
 		wp.ShowRecommandWp(3);
 		Assert.Equal(gun.price + GameStringR.coins, wp.price.text);
+		Assert.Equal(new[] { 100, 100 }, new[] { wp.gunSprite.width, wp.gunSprite.height });
 		Tap(wp.tJWpUI, "Unlock");
 		Assert.Equal(GameStringR.noCoins, Message);
 		Assert.False(gun.active);

@@ -24,6 +24,8 @@ public class SavedProgressTests : GameSceneTest
 		GameR.propManager.getCurSelectedArmor().setDamage(2, false);
 		GameR.SetSensitivityValue(0.8f);
 		GameR.SetSmoothSpeed(0.3f);
+		GameR.modeManager.SetZombieModeLevel(12);
+		player.setDefLevel(3);
 
 		World.Reset(folder);
 		player = StartManagers();
@@ -42,6 +44,8 @@ public class SavedProgressTests : GameSceneTest
 		Assert.Equal(2, GameR.propManager.getCurSelectedArmor().getDamage());
 		Assert.Equal(0.8f, GameR.sensitivityValue);
 		Assert.Equal(0.3f, GameR.smoothSpeed);
+		Assert.Equal(12, GameR.modeManager.zombieModeLevel);
+		Assert.Equal(new[] { 3, 0 }, new[] { player.deflevel, player.level });
 	}
 
 	[Fact]

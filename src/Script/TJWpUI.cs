@@ -17,6 +17,8 @@ public class TJWpUI : MonoBehaviour {
 	void Start () {
 		tJWpUIScript = this;
 		tJWpUI.SetActive(false);
+		wpScaleX = gunSprite.localSize.x/gunSprite.atlas.GetSprite("1AK47").width;
+		wpScaleY = gunSprite.localSize.y/gunSprite.atlas.GetSprite("1AK47").height;
 	}
 	
 	// Update is called once per frame

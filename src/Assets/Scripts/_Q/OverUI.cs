@@ -96,6 +96,9 @@ public class  OverUI : MonoBehaviour{
 				case GameMode.HostageRescue:
 					HostageRescueModeManager.curSelectLevel--;
 					break;
+				case GameMode.ZombieMode:
+					ZombieQModeManager.curSelectLevel--;
+					break;
 			    }
 		    }
 			

@@ -174,8 +174,9 @@ public class GangsterS : MonoBehaviour {
 			return;
 		}
 
-		if(gState == GangsterStateS.Idle && crossFireState == CrossFireState.CrossFire) {
+		if(gState == GangsterStateS.Idle && crossFireState == CrossFireState.CrossFire && hasFightingGCount < fightingGCount) {
 			gState = GangsterStateS.Fighting;
+			++hasFightingGCount;
 		}else if(gState == GangsterStateS.Idle){
 			gState = GangsterStateS.Idle;
 		}
@@ -392,7 +393,9 @@ public class GangsterS : MonoBehaviour {
 			if (PlayUI.playUIScript.bHide) {
 				return;
 			}
-			FindPlayer();
+			if (!FindPlayer()) {
+				return;
+			}
 			fireEffect.transform.position = shootPos.position;
 			fireEffect.transform.rotation = shootPos.rotation;
 			fireEffectParticleSystem.Play();

@@ -126,7 +126,6 @@ public class ModeManagerR : System.Object {
         knifeModeActive = PlayerPrefs.GetBool(ModeActive + GameMode.KnifeMode, false);
         sniperModeActive = PlayerPrefs.GetBool(ModeActive + GameMode.SniperMode, false);
         zombieModeLevel = PlayerPrefs.GetInt(ZombieModeLevel, 1);
-        zombieModeLevel = 4;
     }
 
     /// <summary>

@@ -37,6 +37,7 @@ public class PlayerR : System.Object
     public const string PlayerRCurSelectedMainGun = "P.curSelectedMainGun";
     public const string PlayerRCurSelectedSubGun = "P.curSelectedSubGun";
     public const string PlayerRLevel = "P.level";
+    public const string PlayerRDefLevel = "P.deflevel";
     public const string PlayerRLevelUpgrade = "P.levelUpgrade";
     public const string PlayerRHead = "P.head";
     public const string PlayerRName = "P.name";
@@ -302,7 +303,7 @@ public class PlayerR : System.Object
 
     public void setDefLevel(int level) {
         deflevel = level;
-        PlayerPrefs.SetInt(PlayerRLevel, level);
+        PlayerPrefs.SetInt(PlayerRDefLevel, level);
         PlayerPrefs.Flush();
     }
 
@@ -427,7 +428,7 @@ public class PlayerR : System.Object
         curSelectedGun = PlayerPrefs.GetInt(PlayerRCurSelectedGun, 0);
         curSelectedMainGun = PlayerPrefs.GetInt(PlayerRCurSelectedMainGun, 1);
         curSelectedSubGun = PlayerPrefs.GetInt(PlayerRCurSelectedSubGun, 0);
-        deflevel = PlayerPrefs.GetInt(PlayerRLevel, 0);
+        deflevel = PlayerPrefs.GetInt(PlayerRDefLevel, 0);
         deflevelUpgrade = PlayerPrefs.GetFloat(PlayerRLevelUpgrade, 0);
         level = PlayerPrefs.GetInt(PlayerRLevel, 0);
         levelUpgrade = PlayerPrefs.GetFloat(PlayerRLevelUpgrade, 0);
