@@ -239,10 +239,9 @@ public class Store : MonoBehaviour {
 
             Menu.menuScript.ShowMenu(true);
 
-            bool gg = false;
             Adunion4Unity.Instance.ShowFullScreenAd("10");
 
-            return gg;
+            return false;
 		
 		case "Rate":
 
@@ -256,15 +255,15 @@ public class Store : MonoBehaviour {
 			
 			break;
 		case "ACHV":
-			int teml2 = 0;
-			for(int t1 = 0;t1<4;t1++){
+			int maxLevel = 0;
+			for(int i = 0;i<4;i++){
 				
-				int ass = GameR.modeManager.getSniperModeLevel(t1);
-				if(teml2 < ass){
-					teml2 = ass;
+				int level = GameR.modeManager.getSniperModeLevel(i);
+				if(maxLevel < level){
+					maxLevel = level;
 				}
 			}
-			U3dCallAndroid.ShowAchievementsRequested(teml2);
+			U3dCallAndroid.ShowAchievementsRequested(maxLevel);
 			break;
         
 		case "Game1":
@@ -415,9 +414,9 @@ public class Store : MonoBehaviour {
 		{
 			WeaponR wp=GameR.weaponManager.GetWeapon(curSWp);
 			
-			int tt=Shop.Buy(1,wp.price);
+			int bought=Shop.Buy(1,wp.price);
 			
-			if(tt>0)
+			if(bought>0)
 			{
 				wp.setActive(true,false);
 				
@@ -450,12 +449,12 @@ public class Store : MonoBehaviour {
 			
 			int price=wp.getClipPrice();
 			
-			int tt=Shop.Buy(5,price);
+			int bought=Shop.Buy(5,price);
 			
-			if(tt>0)
+			if(bought>0)
 			{
 				
-				wp.setClips(wp.clips+tt,false);
+				wp.setClips(wp.clips+bought,false);
 
                 GameR.gameSoundRes.PlayBuyBullet();
                 
@@ -542,11 +541,11 @@ public class Store : MonoBehaviour {
             case "BuyM":
                 PropR prop = GameR.propManager.getMedical();
 
-                int tt = Shop.Buy(int.Parse(medicalCount.text), prop.price);
+                int bought = Shop.Buy(int.Parse(medicalCount.text), prop.price);
 
-                if (tt > 0)
+                if (bought > 0)
                 {
-                    prop.setCount(prop.count + tt, false);
+                    prop.setCount(prop.count + bought, false);
 
                     ShowDefense(true);
                     UpdateStore();
@@ -556,11 +555,11 @@ public class Store : MonoBehaviour {
 			    break;
 		    case "Upgrade":
 
-                int temcoins = NumericalZombieModeManager.needCoinsUpgrade(PlayerRManager.player.deflevel + 1);
+                int upgradeCoins = NumericalZombieModeManager.needCoinsUpgrade(PlayerRManager.player.deflevel + 1);
 
-                int t = Shop.Buy(1, temcoins);
+                int upgraded = Shop.Buy(1, upgradeCoins);
 
-                if (t > 0)
+                if (upgraded > 0)
                 {
                     PlayerRManager.player.setDefLevel(PlayerRManager.player.deflevel + 1);
                     ShowDefense(true);
