@@ -68,22 +68,22 @@ public class UpgradeTjUI : MonoBehaviour {
 			
 			Debug.Log("Upgrade Need Total Coins:"+defenseCoin);
 			
-			int curUpgradeCoin=(int)(defenseCoin)/50;
-			int st = PlayerRManager.player.coins-curUpgradeCoin;
+			int curUpgradeCoin=defenseCoin/50;
+			int coinsLeft = PlayerRManager.player.coins-curUpgradeCoin;
 			
-			if(st<=0){
+			if(coinsLeft<=0){
 				ShowMessage.msg.showMsg(GameStringR.noCoins);
 				return;
 			}
 			
-			PlayerRManager.player.setCoins(st);
+			PlayerRManager.player.setCoins(coinsLeft);
 			
 			defenseSlider.value+=0.06f;
 			if(defenseSlider.value>=1f){
 				ShowMessage.msg.showMsg(GameStringR.upgradeSuccess.Replace("$",""+(PlayerRManager.player.level+1)));
 				PlayerRManager.player.setLevel(PlayerRManager.player.level+1);
 				PlayerRManager.player.setLevelUpgrade(0);
-				ShowUpgrade2();
+				ShowUpgradeInfo();
 				
 				GameR.gameSoundRes.PlayUpgrade();
 				
@@ -118,21 +118,21 @@ public class UpgradeTjUI : MonoBehaviour {
 			upgradeTjUI.SetActive(true);
 			GameR.SetGameState(GameState.UPGRADETJ);
 			
-			bool bs1 = ShowUpgrade2();
-			bool bs2 = ShowRecommandWp();
+			bool bUpgrade = ShowUpgradeInfo();
+			bool bRecommend = ShowRecommandWp();
 			
 			if(GameR.modeManager.curMode!=GameMode.ZombieMode){
-				if(!bs2){
+				if(!bRecommend){
 					CloseUT();
 				}
 
 				upgradeObj.SetActive(false);
 			}else{
-				if(!bs1 && !bs2){
+				if(!bUpgrade && !bRecommend){
 					CloseUT();
 				}
 
-				if(!bs1){
+				if(!bUpgrade){
 					upgradeObj.SetActive(false);
 				}
 
@@ -143,7 +143,7 @@ public class UpgradeTjUI : MonoBehaviour {
 		}
 	}
 
-	private bool ShowUpgrade2(){
+	private bool ShowUpgradeInfo(){
 		bool rst = true;
 		
 		if(PlayerRManager.player.level>=GameR.modeManager.zombieModeLevel){
@@ -184,8 +184,6 @@ public class UpgradeTjUI : MonoBehaviour {
 			gunSprite.spriteName = wr.spriteName;
 
 			gunName.transform.parent.gameObject.SetActive(true);
-			
-			string pin = GameR.weaponManager.getPayItemName((GUNS)curTjWeapon);
 			
 			gunSprite.width = (int)(wpScaleX*gunSprite.atlas.GetSprite(gunSprite.spriteName).width);
 			gunSprite.height = (int)(wpScaleY*gunSprite.atlas.GetSprite(gunSprite.spriteName).height);

@@ -53,22 +53,22 @@ public class UpgradeUI : MonoBehaviour {
 
 			Debug.Log("Upgrade Need Total Coins:"+defenseCoin);
 			
-			int curUpgradeCoin=(int)(defenseCoin)/50;
-			int st = PlayerRManager.player.coins-curUpgradeCoin;
+			int curUpgradeCoin=defenseCoin/50;
+			int coinsLeft = PlayerRManager.player.coins-curUpgradeCoin;
 
-			if(st<=0){
+			if(coinsLeft<=0){
 				ShowMessage.msg.showMsg(GameStringR.noCoins);
 				return;
 			}
 
-			PlayerRManager.player.setCoins(st);
+			PlayerRManager.player.setCoins(coinsLeft);
 			
 			defenseSlider.value+=0.06f;
 			if(defenseSlider.value>=1f){
 				ShowMessage.msg.showMsg(GameStringR.upgradeSuccess.Replace("$",""+(PlayerRManager.player.level+1)));
 				PlayerRManager.player.setLevel(PlayerRManager.player.level+1);
 				PlayerRManager.player.setLevelUpgrade(0);
-				ShowUpgrade2();
+				ShowUpgradeInfo();
 
 				GameR.gameSoundRes.PlayUpgrade();
 
@@ -103,13 +103,13 @@ public class UpgradeUI : MonoBehaviour {
 			upgradeUI.SetActive(true);
 			GameR.SetGameState(GameState.UPGRADEDEFENSE);
 			
-			ShowUpgrade2();
+			ShowUpgradeInfo();
 		}else{
 			upgradeUI.SetActive(false);
 		}
 	}
 	
-	private void ShowUpgrade2(){
+	private void ShowUpgradeInfo(){
 		leftDefenseV.text = ""+PlayerRManager.player.level;
 		rightDefenseV.text = ""+(PlayerRManager.player.level+1);
 		

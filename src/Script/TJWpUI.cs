@@ -61,7 +61,6 @@ public class TJWpUI : MonoBehaviour {
 		gunName.text = wp.name;
 		gunSprite.spriteName = wp.spriteName;
 		gunName.transform.parent.gameObject.SetActive(true);
-		string name = GameR.weaponManager.getPayItemName((GUNS)curTjWeapon);
 		gunSprite.width = (int) (wpScaleX * gunSprite.atlas.GetSprite(gunSprite.spriteName).width);
 		gunSprite.height = (int) (wpScaleY * gunSprite.atlas.GetSprite(gunSprite.spriteName).height);
 		
