@@ -410,7 +410,7 @@ public class GangsterS : MonoBehaviour {
 				Vector3 pos = towardPlayer.position;
 				pos.y += Random.Range(-0.8f, 0.8f);
 				pos.x += Random.Range(-0.8f, 0.8f);
-				Transform tt = Instantiate(GamePlayR.gameRes.lineEf, fireEffectParticleSystem.transform.position, Quaternion.LookRotation((-fireEffectParticleSystem.transform.position) + (pos))) as Transform;
+				Instantiate(GamePlayR.gameRes.lineEf, fireEffectParticleSystem.transform.position, Quaternion.LookRotation((-fireEffectParticleSystem.transform.position) + (pos)));
 			}
 			bulletsPerClip--;
 			beginShootTime = Time.time;
@@ -626,14 +626,14 @@ public class GangsterS : MonoBehaviour {
 
 	void DoNavMeshAgent() {
 		if (!moveTarget) {
-			Transform tt;
+			Transform point;
 			if(Random.value > 0.5f) {
-				tt = gangsterPoints[Random.Range(0, gangsterPoints.Length)];
+				point = gangsterPoints[Random.Range(0, gangsterPoints.Length)];
 			}else {
-				tt = hidePoints[Random.Range(0, hidePoints.Length)];
+				point = hidePoints[Random.Range(0, hidePoints.Length)];
 			}
-			if (tt) {
-				moveTarget = tt.transform;
+			if (point) {
+				moveTarget = point.transform;
 			}
 		}
 		switch (gState) {
@@ -689,11 +689,10 @@ public class GangsterS : MonoBehaviour {
 	}
 
 	protected void RoleDIe() {
-		int tmpcoins = 0;
-		tmpcoins = NumericalZombieModeManager.rewardCoins(hitedCount);
-		GameManagerR.rewardCoins = GameManagerR.rewardCoins + tmpcoins;
-		PlayerRManager.player.coins += (int)tmpcoins;
-		QDT.qdt.ShowCoins(tmpcoins);
+		int coins = NumericalZombieModeManager.rewardCoins(hitedCount);
+		GameManagerR.rewardCoins = GameManagerR.rewardCoins + coins;
+		PlayerRManager.player.coins += coins;
+		QDT.qdt.ShowCoins(coins);
 	}
 
 	public void Killed(bool bHitHead) {
