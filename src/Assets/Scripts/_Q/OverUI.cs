@@ -187,7 +187,7 @@ public class  OverUI : MonoBehaviour{
 			if(GameR.gameManager.bWin){
 				player = PlayerRManager.player;
 				
-				float hitScore = ((float)player.shoothited)/((float)player.shootCount);
+				float hitScore = ((float)player.shoothited)/player.shootCount;
 				if(hitScore > 0.7f){
 					Invoke("star1",1);
 					Invoke("star2",2);
@@ -215,7 +215,7 @@ public class  OverUI : MonoBehaviour{
 			player.setCoins(player.coins + GameManagerR.rewardCoins);
 			level.text = "L:" + ZombieQModeManager.curSelectLevel;
 			if(GameR.gameManager.bWin){
-				float hitScore = ((float)player.shoothited)/((float)player.shootCount);
+				float hitScore = ((float)player.shoothited)/player.shootCount;
 				Debug.Log(player.shoothited);
 				Debug.Log(player.shootCount);
 				int starCount = 0;
@@ -268,7 +268,7 @@ public class  OverUI : MonoBehaviour{
 			player.setCoins(player.coins + GameManagerR.rewardCoins);
 			level.text = "L" + BreakBombModeManager.curSelectLevel;
 			if(GameR.gameManager.bWin){
-				float hitScore = ((float)player.shoothited)/((float)player.shootCount);
+				float hitScore = ((float)player.shoothited)/player.shootCount;
 				Debug.Log(player.shoothited);
 				Debug.Log(player.shootCount);
 				int starCount = 0;
@@ -310,7 +310,7 @@ public class  OverUI : MonoBehaviour{
 			player.setCoins(player.coins + GameManagerR.rewardCoins);
 			level.text = "L" + HostageRescueModeManager.curSelectLevel;
 			if(GameR.gameManager.bWin){
-				float hitScore = ((float)player.shoothited)/((float)player.shootCount);
+				float hitScore = ((float)player.shoothited)/player.shootCount;
 				Debug.Log(player.shoothited);
 				Debug.Log(player.shootCount);
 				int starCount = 0;
