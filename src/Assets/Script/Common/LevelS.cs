@@ -96,8 +96,7 @@ public class LevelS : MonoBehaviour {
         	int index= int.Parse(BtnClick.btnname.Replace("Level",string.Empty))+levelCount*curPage; 
 			
 
-			int maxLevel=1;
-			maxLevel=GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex-1);
+			int maxLevel=GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex-1);
 			UnityEngine.Debug.Log("selectedLevel:"+index);
 			if(index<= maxLevel)
 			{
@@ -140,9 +139,7 @@ public class LevelS : MonoBehaviour {
 			
 			UISprite sprite=level.FindChild("Level"+(i+1)).GetComponent<UISprite>();
 			
-			int maxLevel=1;
-             
-			maxLevel=GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex-1);
+			int maxLevel=GameR.modeManager.getSniperModeLevel(GameR.mapManager.curMapIndex-1);
 			if(maxLevel>=index)
 			{
 				sprite.spriteName="box5";
