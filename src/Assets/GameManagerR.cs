@@ -28,13 +28,13 @@ public class GameManagerR {
 
 	public void StartGame(){
 		if (GameR.gameManager.ydcount == 0){
-			GameR.weaponManager.EquipeGun(1);
+			GameR.weaponManager.EquipeGun((int)GUNS.AWP);
 
-			GameR.weaponManager.EquipeGun(7);
+			GameR.weaponManager.EquipeGun((int)GUNS.deagle);
 		}else if (GameR.gameManager.ydcount == 1){
-			GameR.weaponManager.EquipeGun(1);
+			GameR.weaponManager.EquipeGun((int)GUNS.AWP);
 
-			GameR.weaponManager.EquipeGun(0);
+			GameR.weaponManager.EquipeGun((int)GUNS.M16);
 		}
 
 		rewardCoins = 0;
@@ -135,27 +135,27 @@ public class GameManagerR {
 		}
 		
 		
-		GameObject[] javaManagerPrefabs = GameObject.FindGameObjectsWithTag("Zombie");
-		foreach (GameObject gangster in javaManagerPrefabs) {
-			Object.Destroy(gangster);
+		GameObject[] zombies = GameObject.FindGameObjectsWithTag("Zombie");
+		foreach (GameObject zombie in zombies) {
+			Object.Destroy(zombie);
 		}
 		
-		javaManagerPrefabs = GameObject.FindGameObjectsWithTag("ZombieDeath");
-		foreach (GameObject gangster in javaManagerPrefabs) {
-			Object.Destroy(gangster);
+		zombies = GameObject.FindGameObjectsWithTag("ZombieDeath");
+		foreach (GameObject zombie in zombies) {
+			Object.Destroy(zombie);
 		}
 	}
 
 
 	public void SetPlayerPosition(){
-		GameObject temp = GameObject.FindGameObjectWithTag("PlayerPosition").transform.FindChild("Map"+GameR.mapManager.GetCurMapIndex()).
+		GameObject playerPos = GameObject.FindGameObjectWithTag("PlayerPosition").transform.FindChild("Map"+GameR.mapManager.GetCurMapIndex()).
 			transform.FindChild("PlayerPos"+(GangsterManagerS.curSelectLevel-1)%GameR.mapManager.GetMapByIndex(GameR.mapManager.GetCurMapIndex()-1).playerPosCount).gameObject;
 		
 		Transform ct = GameObject.FindGameObjectWithTag("FPSCamera").transform;
 		Transform pt = GameObject.FindGameObjectWithTag("Player").transform;
 		
-		pt.position = temp.transform.position;
-		ct.rotation = temp.transform.rotation;
+		pt.position = playerPos.transform.position;
+		ct.rotation = playerPos.transform.rotation;
 	}
 	
 	public void SetbGameOver(bool bOver){
