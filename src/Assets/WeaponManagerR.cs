@@ -32,10 +32,10 @@ public class WeaponManagerR {
 				Debug.Log(""+((WeaponR)weapons[i]).shootingInterval);
 			}
 			Debug.Log("Weapon Count:"+weapons.Count);
-			GetWeapon(0).setActive(true,false);
-			GetWeapon(1).setActive(true,false);
-			GetWeapon(7).setActive(true,false);
-			GetWeapon(2).setActive(true,false);
+			GetWeapon((int)GUNS.M16).setActive(true,false);
+			GetWeapon((int)GUNS.AWP).setActive(true,false);
+			GetWeapon((int)GUNS.deagle).setActive(true,false);
+			GetWeapon((int)GUNS.AK47).setActive(true,false);
 			InitWpRMB();
 		}
 		public void InitWpRMB() {
