@@ -54,16 +54,6 @@ public class GameManagerInterface {
 		ret=-1;
 	}
 	
-	private void Reset2(){
-		good_id = null;
-		
-		usersArray = new ArrayList();
-		
-		rankUsersArray = new ArrayList();
-		
-		ret=-1;
-	}
-
 
 	public IEnumerator loginByDevNo(int gid,
 	                                string	devn,
@@ -73,7 +63,7 @@ public class GameManagerInterface {
 		
 		Debug.Log("devn:"+devn);
 		
-		Reset2();
+		Reset();
 		
 		Hashtable data=new Hashtable();
 		data["gid"]=""+gid;
