@@ -349,20 +349,20 @@ public class StoreFps1 : MonoBehaviour
         }
         else if (name == "Map1Mode1")
         {
-            int tmpIndex = int.Parse(UIButton.current.transform.parent.name.Replace("Map", ""));
-            U3dCallAndroid.ShowLeaderboardsRequested(GameR.modeManager.getBombBreakModeLevel(tmpIndex - 1), tmpIndex);
+            int mapIndex = int.Parse(UIButton.current.transform.parent.name.Replace("Map", ""));
+            U3dCallAndroid.ShowLeaderboardsRequested(GameR.modeManager.getBombBreakModeLevel(mapIndex - 1), mapIndex);
 
         }
         else if (name == "Map1Mode2")
         {
-            int tmpIndex = int.Parse(UIButton.current.transform.parent.name.Replace("Map", ""));
-            PlayerRManager.player.getCTJ(tmpIndex);
-            U3dCallAndroid.ShowLeaderboardsRequested(PlayerRManager.player.CWin, 4 + tmpIndex);
+            int mapIndex = int.Parse(UIButton.current.transform.parent.name.Replace("Map", ""));
+            PlayerRManager.player.getCTJ(mapIndex);
+            U3dCallAndroid.ShowLeaderboardsRequested(PlayerRManager.player.CWin, 4 + mapIndex);
         }
         else if (name == "Map1Mode3")
         {
-            int tmpIndex = int.Parse(UIButton.current.transform.parent.name.Replace("Map", ""));
-            U3dCallAndroid.ShowLeaderboardsRequested(GameR.modeManager.getHostageRescueModeLevel(tmpIndex - 1), 8 + tmpIndex);
+            int mapIndex = int.Parse(UIButton.current.transform.parent.name.Replace("Map", ""));
+            U3dCallAndroid.ShowLeaderboardsRequested(GameR.modeManager.getHostageRescueModeLevel(mapIndex - 1), 8 + mapIndex);
         }
         else
         {
@@ -501,8 +501,6 @@ public class StoreFps1 : MonoBehaviour
                 wpPrice.gameObject.SetActive(true);
             }
 
-            UISprite wpSprite = wpList[i].FindChild("Sprite").GetComponent<UISprite>();
-     
 
             Transform wpLock = wpList[i].FindChild("lock");
   
