@@ -22,10 +22,10 @@ public class WeaponR : Object {
 	public int rmb;
 	public float shootingInterval;
 	public int bullets;
-	float attackPower2;
+	float baseAttackPower;
 	public float attackPower {
-		get {return attackPower2 + (LV/5f) * attackPower2;}
-		set {attackPower2 = value;}
+		get {return baseAttackPower + (LV/5f) * baseAttackPower;}
+		set {baseAttackPower = value;}
 	}
 	public bool active;
 	public int clips;
@@ -186,9 +186,9 @@ public class WeaponR : Object {
 	
 	public void initWeapon() {
 		bullets = PreviewLabs.PlayerPrefs.GetInt(WeaponBullet+spriteName,0);
-		attackPower2 = PreviewLabs.PlayerPrefs.GetFloat(WeaponAttackPower+spriteName,0);
-		if(attackPower2<=0) {
-			attackPower2 = initAttackPower;
+		baseAttackPower = PreviewLabs.PlayerPrefs.GetFloat(WeaponAttackPower+spriteName,0);
+		if(baseAttackPower<=0) {
+			baseAttackPower = initAttackPower;
 		}
 		active = PreviewLabs.PlayerPrefs.GetBool(WeaponActive+spriteName,false);
 		clips = PreviewLabs.PlayerPrefs.GetInt(WeaponClips+spriteName,0);
