@@ -32,8 +32,7 @@ public class Ads : MonoBehaviour {
 		Debug.Log ("+++showadmob");
 
 		try{
-			string adUnitId = BANNERID;
-			_bannerView = new GoogleMobileAds.Api.BannerView (adUnitId, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
+			_bannerView = new GoogleMobileAds.Api.BannerView (BANNERID, GoogleMobileAds.Api.AdSize.Banner, GoogleMobileAds.Api.AdPosition.Bottom);
 			GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder ()
 				.Build ();
 			_bannerView.LoadAd (request);
