@@ -1,4 +1,4 @@
-// Job 23: the ads (Ads) against the ad stand-ins, where no ad is ever ready: each chain runs to its fallbacks.
+// The ads (Ads) against the ad stand-ins, where no ad is ever ready: each chain runs to its fallbacks.
 using System;
 using System.Linq;
 using UnityHost;

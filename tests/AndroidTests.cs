@@ -1,4 +1,4 @@
-// Job 28: the Android calls (U3dCallAndroid) reach the stand-in device with their arguments.
+// The Android calls (U3dCallAndroid) reach the stand-in device with their arguments.
 using UnityHost;
 using Xunit;
 

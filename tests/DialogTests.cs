@@ -1,4 +1,4 @@
-// Job 12: the dialogs: ExitFps1 and PlayRateFps1 (the Fps1 scene), Exit (the menu scene "UI2").
+// The dialogs: ExitFps1 and PlayRateFps1 (the Fps1 scene), Exit (the menu scene "UI2").
 using UnityHost;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 14: the gangsters of sniper mode (GangsterManagerS, GangsterS): waves, states, shots both ways, kills, the win.
+// The gangsters of sniper mode (GangsterManagerS, GangsterS): waves, states, shots both ways, kills, the win.
 using System.Linq;
 using UnityEngine;
 using UnityHost;

@@ -1,4 +1,4 @@
-// Jobs 9-11: the Fps1 menu (MenuFps1.OnClick), store (StoreFps1.OnClick) and level info (LevelInfoFps1).
+// The Fps1 menu (MenuFps1.OnClick), store (StoreFps1.OnClick) and level info (LevelInfoFps1).
 using System.Linq;
 using UnityEngine;
 using UnityHost;

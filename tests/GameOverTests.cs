@@ -1,4 +1,4 @@
-// Job 15: the game over screen (OverUI.ShowGameOver, ShowQOver, ResponseQOverBtn).
+// The game over screen (OverUI.ShowGameOver, ShowQOver, ResponseQOverBtn).
 using System.Linq;
 using UnityEngine;
 using UnityHost;

@@ -1,4 +1,4 @@
-// Job 13: the game start (GamePlayR in a "map" scene: StartGame, SetPlayerPosition), on every map that can be chosen.
+// The game start (GamePlayR in a "map" scene: StartGame, SetPlayerPosition), on every map that can be chosen.
 using UnityEngine;
 using UnityHost;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 16-20 in the game scene: pause (PauseUI), HUD (QDT), defense upgrade (UpgradeUI), after a level (UpgradeTjUI),
+// In the game scene: pause (PauseUI), HUD (QDT), defense upgrade (UpgradeUI), after a level (UpgradeTjUI),
 // recommended weapon (TJWpUI).
 using UnityEngine;
 using UnityHost;

@@ -1,4 +1,4 @@
-// Job 8: the level list (LevelS.LevelBtnResponse), opened from the store's map tab; map 1 is unlocked to level 14.
+// The level list (LevelS.LevelBtnResponse), opened from the store's map tab; map 1 is unlocked to level 14.
 using UnityEngine;
 using UnityHost;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 2: the menu (Menu.MenuBtnResponse), shown once the loading screen is gone.
+// The menu (Menu.MenuBtnResponse), shown once the loading screen is gone.
 using PreviewLabs;
 using UnityEngine;
 using UnityHost;

@@ -1,4 +1,4 @@
-// Job 25: online play (GameManagerInterface) against the server stand-in on 127.0.0.1, reached through http_proxy
+// Online play (GameManagerInterface) against the server stand-in on 127.0.0.1, reached through http_proxy
 // (one port for the whole run: HttpClient reads the setting once); the Server constant is unchanged.
 using System;
 using System.Collections;

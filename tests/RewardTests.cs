@@ -1,4 +1,4 @@
-// Job 24: the rewards the Android side sends to the "GameR" object as text (GameR.AddCoins, Purchase.PayItemByAds).
+// The rewards the Android side sends to the "GameR" object as text (GameR.AddCoins, Purchase.PayItemByAds).
 using UnityEngine;
 using UnityHost;
 using Xunit;

@@ -1,5 +1,5 @@
-// Job 26: saved progress (PreviewLabs.PlayerPrefs) comes back after a restart: a new world over the same prefs folder, new managers.
-// Also the in-game defense upgrade (job 18) and the menu store's settings saved by Exit (jobs 7, 2).
+// Saved progress (PreviewLabs.PlayerPrefs) comes back after a restart: a new world over the same prefs folder, new managers.
+// Also the in-game defense upgrade and the menu store's settings saved by Exit.
 using UnityEngine;
 using UnityHost;
 using Xunit;

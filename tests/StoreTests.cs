@@ -1,4 +1,4 @@
-// Jobs 3, 4, 6, 7: the store's tabs, Play and the Back key; the map pick; defense; shop and settings.
+// The store's tabs, Play and the Back key; the map pick; defense; shop and settings.
 using System.Linq;
 using UnityEngine;
 using UnityHost;

@@ -1,4 +1,4 @@
-// Job 5: the store's weapon panel (Store.WeaponBtnResponse, ShowWeapon).
+// The store's weapon panel (Store.WeaponBtnResponse, ShowWeapon).
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 21, 22 and 27: the weapon view (WeaponAnimR), the sounds, and the small parts (Move, BBFull, ToolsR).
+// The weapon view (WeaponAnimR), the sounds, and the small parts (Move, BBFull, ToolsR).
 using System;
 using System.Linq;
 using UnityEngine;

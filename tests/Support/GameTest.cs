@@ -1,5 +1,5 @@
 // Each test begins from a fresh world, a fresh prefs folder and the game's statics as they were at its start,
-// behind the package check: it creates what GameR.Awake creates after the check, then the objects of the job's scene.
+// behind the package check: it creates what GameR.Awake creates after the check, then the objects of the test's scene.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
