@@ -91,11 +91,11 @@ public class GangsterS : MonoBehaviour {
 
 		int curLevel = GangsterManagerS.curSelectLevel;
 
-		float tmp = 1f - curLevel * 0.05f;
-		if(tmp < 0.2f) {
-			tmp = 0.2f;
+		float min = 1f - curLevel * 0.05f;
+		if(min < 0.2f) {
+			min = 0.2f;
 		}
-		defense = Random.Range(tmp, 1.1f);
+		defense = Random.Range(min, 1.1f);
 		if (curLevel <= 2) {
 			defense = 1f;
 		}
@@ -112,15 +112,15 @@ public class GangsterS : MonoBehaviour {
 		}
 		moveToMoveFight = Random.Range(0.1f, moveToMoveFight);
 
-		tmp = 5.0f;
+		min = 5.0f;
 		if (curLevel <= 2) {
-			tmp = 2.5f;
+			min = 2.5f;
 		}
-		attackforce = curLevel * 0.2f + tmp;
+		attackforce = curLevel * 0.2f + min;
 		if (attackforce > 45) {
 			attackforce = 45;
 		}
-		attackforce = Random.Range(tmp, attackforce);
+		attackforce = Random.Range(min, attackforce);
 
 		hitPlayRandom = 0.45f + curLevel * 0.015f;
 		if (hitPlayRandom > 0.8f) {
