@@ -119,18 +119,19 @@ public class GameUiTests : GameSceneTest
 	{
 		UpgradeUI up = UpgradeUI.upgradeUIScript;
 		GameObject button = Find(up.upgradeUI, "Upgrade");
-		player.setCoins(1000);
+		player.setCoins(2000);
 		up.ShowUpgrade(true);
 		World.Hold(button);
 		World.Run(17 * World.FrameTime);
 		Assert.Equal(1, player.level);
-		Assert.Equal(1000 - 17 * 30, player.coins);
+		Assert.Equal(2000 - 1500, player.coins);
+		Assert.Equal("2000", up.needCoins.text);
 		Assert.Equal(GameStringR.upgradeSuccess.Replace("$", "1"), Message);
 		Assert.Equal("upgrade", GameR.gameSoundRes.GetComponentsInChildren<AudioSource>()[1].clip.name);
 		World.Run(2 * World.FrameTime);
 		World.Release(button);
 		World.Frame();
-		Assert.Equal(490 - 2 * 40, player.coins);
+		Assert.Equal(500 - (2000 - int.Parse(up.needCoins.text)), player.coins);
 
 		Tap(up.upgradeUI, "OK");
 		Assert.Equal(GameState.GAMEPLAY, GameR.gameState);
@@ -138,10 +139,11 @@ public class GameUiTests : GameSceneTest
 		up.ShowUpgrade(true);
 		Assert.Equal(0.12f, up.defenseSlider.value, 3);
 
-		player.setCoins(40);
+		player.setCoins(120);
 		World.Hold(button);
 		World.Frame();
-		Assert.Equal(40, player.coins);
+		Assert.Equal(0, player.coins);
+		World.Frame();
 		Assert.Equal(GameStringR.noCoins, Message);
 	}
 
@@ -154,11 +156,11 @@ public class GameUiTests : GameSceneTest
 		tj.ShowUpgradeTj(true);
 		Assert.True(tj.upgradeObj.activeSelf);
 		Assert.Equal(gun.name, tj.gunName.text);
-		int coins = player.coins;
+		player.setCoins(90);
 		World.Hold(Find(tj.upgradeObj, "Upgrade"));
 		World.Frame();
 		World.Release(Find(tj.upgradeObj, "Upgrade"));
-		Assert.Equal(coins - 30, player.coins);
+		Assert.Equal(0, player.coins);
 
 		tj.UnlockWeaponCallback();
 		Assert.Equal(3, player.curSelectedMainGun);

@@ -54,7 +54,7 @@ public class SavedProgressTests : GameSceneTest
 		LoadGame();
 		UpgradeUI up = UpgradeUI.upgradeUIScript;
 		GameObject button = Find(up.upgradeUI, "Upgrade");
-		player.setCoins(1000);
+		player.setCoins(2000);
 		up.ShowUpgrade(true);
 		World.Hold(button);
 		World.Run(19 * World.FrameTime);

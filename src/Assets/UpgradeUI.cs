@@ -53,10 +53,10 @@ public class UpgradeUI : MonoBehaviour {
 
 			Debug.Log("Upgrade Need Total Coins:"+defenseCoin);
 			
-			int curUpgradeCoin=defenseCoin/50;
+			int curUpgradeCoin=(int)(defenseCoin*(1f-defenseSlider.value))-(int)(defenseCoin*(1f-Mathf.Clamp01(defenseSlider.value+0.06f)));
 			int coinsLeft = PlayerRManager.player.coins-curUpgradeCoin;
 
-			if(coinsLeft<=0){
+			if(coinsLeft<0){
 				ShowMessage.msg.showMsg(GameStringR.noCoins);
 				return;
 			}
@@ -67,6 +67,7 @@ public class UpgradeUI : MonoBehaviour {
 			if(defenseSlider.value>=1f){
 				ShowMessage.msg.showMsg(GameStringR.upgradeSuccess.Replace("$",""+(PlayerRManager.player.level+1)));
 				PlayerRManager.player.setLevel(PlayerRManager.player.level+1);
+				defenseCoin=NumericalZombieModeManager.needCoinsUpgrade(PlayerRManager.player.level+1);
 				PlayerRManager.player.setLevelUpgrade(0);
 				ShowUpgradeInfo();
 
