@@ -1,5 +1,6 @@
 // The gangsters of sniper mode (GangsterManagerS, GangsterS): waves, states, shots both ways, kills, the win.
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -88,5 +89,19 @@ public class EnemyTests : GameSceneTest
 		Assert.Equal(coins + 11, player.coins);
 		Assert.Equal(2, GangsterManagerS.gCountKilled_DefaultMode);
 		Assert.Equal(1, GangsterManagerS.headshots);
+	}
+
+	[Fact]
+	public void AShotgunReloadsItsOwnClipAndAWalkingSearchWalks()
+	{
+		GangsterS g = Gangsters().First(o => o.shotGunObj.activeSelf);
+		g.gState = GangsterStateS.Reload;
+		g.SendMessage("ReloadComplete"); // the reload animation's end
+		Assert.Equal(12f, typeof(GangsterS).GetField("bulletsPerClip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g));
+
+		g.gState = GangsterStateS.FindingPlayer;
+		g.gFindingPlayer = FINDINGPLAYER.Hide_Stand_Walk_ShotGun;
+		World.Frame();
+		Assert.Equal(1.8f, g.GetComponent<NavMeshAgent>().speed);
 	}
 }

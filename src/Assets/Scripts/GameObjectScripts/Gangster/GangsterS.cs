@@ -433,7 +433,7 @@ public class GangsterS : MonoBehaviour {
 
 	void ReloadComplete() {
 		if (gState != GangsterStateS.Die) {
-			bulletsPerClip = 20;
+			bulletsPerClip = gunType == GunType.AK47 ? 20 : 12;
 			gState = GangsterStateS.Fighting;
 		}
 	}
@@ -575,7 +575,7 @@ public class GangsterS : MonoBehaviour {
 				if (moveTarget) {
 					man.SetDestination(moveTarget.position);
 				}
-				if (gFighting == FIGHTING.Walk_ShootFront_AK47) {
+				if (gFindingPlayer == FINDINGPLAYER.Hide_Stand_Walk_AK47) {
 					man.speed = 1.8f;
 				} else {
 					man.speed = 3.5f;
@@ -600,7 +600,7 @@ public class GangsterS : MonoBehaviour {
 				if (moveTarget) {
 					man.SetDestination(moveTarget.position);
 				}
-				if (gFighting == FIGHTING.Walk_ShootFront_ShotGun) {
+				if (gFindingPlayer == FINDINGPLAYER.Hide_Stand_Walk_ShotGun) {
 					man.speed = 1.8f;
 				} else {
 					man.speed = 3.5f;
