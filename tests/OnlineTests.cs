@@ -5,6 +5,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityHost;
 using Xunit;
@@ -42,6 +44,25 @@ public class OnlineTests : GameTest
 		GameServer server = new GameServer(new Dictionary<string, string> { { "GIFT1", "77" } });
 		server.Start(port);
 		return server;
+	}
+
+	// A server that answers the next request with `body`.
+	static void AnswerOnce(string body)
+	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+		listener.Start();
+		Task.Run(() =>
+		{
+			using (TcpClient client = listener.AcceptTcpClient())
+			{
+				listener.Stop();
+				NetworkStream stream = client.GetStream();
+				byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n" + body);
+				stream.Write(reply, 0, reply.Length);
+				client.Client.Shutdown(SocketShutdown.Send);
+				while (stream.Read(new byte[4096], 0, 4096) > 0) { }
+			}
+		});
 	}
 
 	void Run(IEnumerator routine)
@@ -98,5 +119,24 @@ public class OnlineTests : GameTest
 		Run(Exchange("GIFT1"));
 		Assert.Null(GameManagerInterface.good_id);
 		Assert.Contains("127.0.0.1:" + port, Message);
+	}
+
+	[Fact]
+	public void AReplyItCannotReadIsAFailureWithItsCause()
+	{
+		AnswerOnce("{\"rc\":0,\"msg\":\"ok\",\"data\":{\"sesn\":\"s1\",\"id\":\"7\"}}");
+		Run(Login());
+		Assert.Equal(-1, GameManagerInterface.ret);
+		Assert.Null(GameManagerInterface.session);
+
+		AnswerOnce("{\"rc\":0,\"msg\":\"ok\",\"data\":{}}");
+		Run(Exchange("GIFT1"));
+		Assert.Equal(-1, GameManagerInterface.ret);
+		Assert.Null(GameManagerInterface.good_id);
+
+		AnswerOnce("<html>busy</html>");
+		Run(Login());
+		Assert.Equal(-1, GameManagerInterface.rmd.rc);
+		Assert.NotNull(GameManagerInterface.rmd.msg);
 	}
 }

@@ -124,7 +124,9 @@ public class GameManagerInterface {
 			
 			
 		}catch(Exception e){
-
+			Debug.Log(e.Message);
+			session=null;
+			ret=-1;
 		}
 	}
 
@@ -177,6 +179,8 @@ public class GameManagerInterface {
 			
 			
 		}catch(Exception e){
+			Debug.Log(e.Message);
+			ret=-1;
 		}
 
 	}
@@ -190,7 +194,8 @@ public class GameManagerInterface {
 			rmd.setMsg(jsonData["msg"].ToString());
 			rmd.setData(jsonData["data"]);
 		}catch (Exception e) {
-         
+			rmd.setRc(-1);
+			rmd.setMsg(e.Message);
         }
 
 		return rmd;
