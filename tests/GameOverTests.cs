@@ -129,4 +129,18 @@ public class GameOverTests : GameSceneTest
 		NextScene("UI2");
 		Assert.Equal(1, GameR.gameManager.ydcount);
 	}
+
+	[Fact]
+	public void KillsCountForThePlayedModeAndTheEliteBestIsKept()
+	{
+		GangsterManagerS.gCountKilled_DefaultMode = 4;
+		foreach (int kills in new[] { 10, 5 })
+		{
+			EliteQModeManager.killedCount = kills;
+			Over(GameMode.EliteMode, true);
+			World.Run(1.1f);
+		}
+		Assert.Equal(15, player.killCount);
+		Assert.Equal(10, new PlayerR().EKills);
+	}
 }

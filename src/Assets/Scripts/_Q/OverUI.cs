@@ -147,12 +147,11 @@ public class  OverUI : MonoBehaviour{
 			starBg.SetActive(false);
 		}
 		
-		PlayerRManager.player.addKillCount(GangsterManagerS.gCountKilled_DefaultMode);
-		
 		PlayerR player;
 		switch(GameR.modeManager.curMode){
 		case GameMode.SniperMode:
 			kills.text = string.Empty + GangsterManagerS.gCountKilled_DefaultMode;
+			PlayerRManager.player.addKillCount(GangsterManagerS.gCountKilled_DefaultMode);
 			headShots.text = string.Empty + GangsterManagerS.headshots;
 			time.text = string.Empty + (int)(Time.time-GangsterManagerS.playTime);
 			reward.text = string.Empty + GameManagerR.rewardCoins ;
@@ -168,6 +167,7 @@ public class  OverUI : MonoBehaviour{
 		case GameMode.CompetitiveMode:
 		case GameMode.KnifeMode:
 		    kills.text = string.Empty + GangsterQModeManager.killedCount ;
+			PlayerRManager.player.addKillCount(GangsterQModeManager.killedCount);
 			headShots.text = string.Empty + GangsterQModeManager.headshots;
 			time.text = string.Empty + (int)(Time.time-GangsterQModeManager.playTime);
 			int cur = GameManagerR.rewardCoins;
@@ -207,6 +207,7 @@ public class  OverUI : MonoBehaviour{
 		    break;
 		case GameMode.ZombieMode:
 			kills.text = string.Empty + ZombieQModeManager.killedCount ;
+			PlayerRManager.player.addKillCount(ZombieQModeManager.killedCount);
 			headShots.text = string.Empty + ZombieQModeManager.headshots;
 			time.text = string.Empty + (int)(Time.time-ZombieQModeManager.playTime);
 			reward.text = string.Empty + GameManagerR.rewardCoins ;
@@ -249,6 +250,7 @@ public class  OverUI : MonoBehaviour{
 			break;
 		case GameMode.EliteMode:
 			kills.text = string.Empty + EliteQModeManager.killedCount ;
+			PlayerRManager.player.addKillCount(EliteQModeManager.killedCount);
 			headShots.text = string.Empty + EliteQModeManager.headshots;
 			time.text = string.Empty + (int)(Time.time-EliteQModeManager.playTime);
 			reward.text = string.Empty + GameManagerR.rewardCoins ;
@@ -260,6 +262,7 @@ public class  OverUI : MonoBehaviour{
 		    break;
 		case GameMode.BreakBomb:
 			kills.text = string.Empty + BreakBombModeManager.killedCount ;
+			PlayerRManager.player.addKillCount(BreakBombModeManager.killedCount);
 			headShots.text = string.Empty + BreakBombModeManager.headshots;
 			time.text = string.Empty + (int)(Time.time-BreakBombModeManager.playTime);
 			reward.text = string.Empty + GameManagerR.rewardCoins ;
@@ -302,6 +305,7 @@ public class  OverUI : MonoBehaviour{
 			break;
 		case GameMode.HostageRescue:
 			kills.text = string.Empty + HostageRescueModeManager.killedCount ;
+			PlayerRManager.player.addKillCount(HostageRescueModeManager.killedCount);
 			headShots.text = string.Empty + HostageRescueModeManager.headshots;
 			time.text = string.Empty + (int)(Time.time-HostageRescueModeManager.playTime);
 			reward.text = string.Empty + GameManagerR.rewardCoins ;

@@ -214,7 +214,7 @@ public class PlayerR : System.Object
 
     public void setETJ(bool bWin, int EKills, int EHeadShots) {
         if (EKills > this.EKills)
-            PlayerPrefs.SetInt(PlayerREKills, EKills);
+            setEKills(EKills);
         PlayerPrefs.Flush();
     }
 
