@@ -42,6 +42,7 @@ public class Ads : MonoBehaviour {
 
 	public void loadAdMobInterstitial() {
 		Debug.Log ("+++loadadmob");
+		if (interstitial != null) interstitial.Destroy ();
 		interstitial = new GoogleMobileAds.Api.InterstitialAd (INTERSID);
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder ()
 			.Build ();
@@ -51,6 +52,7 @@ public class Ads : MonoBehaviour {
 
 	public void loadAdMobInterstitial2() {
 		Debug.Log ("+++loadadmob2");
+		if (interstitial2 != null) interstitial2.Destroy ();
 		interstitial2 = new GoogleMobileAds.Api.InterstitialAd (INTERSID);
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder ()
 			.Build ();
@@ -88,6 +90,7 @@ public class Ads : MonoBehaviour {
 				rV = 0;
 			}
 			ChartboostSDK.Chartboost.cacheInterstitial (ChartboostSDK.CBLocation.Default);
+			if (interstitial0 != null) interstitial0.Destroy ();
 			interstitial0 = new GoogleMobileAds.Api.InterstitialAd (INTERSID);
 			GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder ()
 				.Build ();
@@ -190,6 +193,7 @@ public class Ads : MonoBehaviour {
 			loadAdMobInterstitial ();
 			return true;
 		}
+		if (interstitial0 != null) interstitial0.Destroy ();
 		interstitial0 = new GoogleMobileAds.Api.InterstitialAd (INTERSID);
 		GoogleMobileAds.Api.AdRequest request = new GoogleMobileAds.Api.AdRequest.Builder ()
             .Build();

@@ -8,7 +8,7 @@ public class AdsTests : GameTest
 {
 	const string Load = "+++loadadmob", New = "AdMob.InterstitialAd(" + Ads.INTERSID + ")", LoadAd = "AdMob.InterstitialAd.LoadAd(" + Ads.INTERSID + ")",
 		NotLoaded = "AdMob.InterstitialAd.IsLoaded(" + Ads.INTERSID + ") -> False", NoCb = "Chartboost.hasInterstitial(Default) -> False",
-		CacheCb = "Chartboost.cacheInterstitial(Default)", ShowInter = "+++showadmobinter";
+		CacheCb = "Chartboost.cacheInterstitial(Default)", ShowInter = "+++showadmobinter", Destroyed = "AdMob.InterstitialAd.Destroy(" + Ads.INTERSID + ")";
 	readonly Ads ads;
 
 	public AdsTests()
@@ -55,18 +55,18 @@ public class AdsTests : GameTest
 		Assert.Equal(1, ads.getShowAdsIndex());
 		Assert.Equal(new[] { "+++showaddads", ShowInter, NotLoaded, NoCb, CacheCb, New, LoadAd }, Calls(ads.showAllAds));
 		Assert.Equal(1, Ads.showAdsCount);
-		Assert.Equal(new[] { "+++showallads index", ShowInter, NotLoaded, NotLoaded, NoCb, CacheCb, New, LoadAd }, Calls(() => ads.ShowAllAdsByIndex(1)));
+		Assert.Equal(new[] { "+++showallads index", ShowInter, NotLoaded, NotLoaded, NoCb, CacheCb, Destroyed, New, LoadAd }, Calls(() => ads.ShowAllAdsByIndex(1)));
 	}
 
 	[Fact]
 	public void TheOtherAdCallsRunTheirChains()
 	{
-		Assert.Equal(new[] { "+++showallads index", NotLoaded, Load, New, LoadAd, NoCb, ShowInter, NotLoaded, NoCb, CacheCb, New, LoadAd, CacheCb },
+		Assert.Equal(new[] { "+++showallads index", NotLoaded, Load, Destroyed, New, LoadAd, NoCb, ShowInter, NotLoaded, NoCb, CacheCb, New, LoadAd, CacheCb },
 			Calls(() => ads.ShowAllAdsByIndex(0)));
 		bool shown = true;
-		Assert.Equal(new[] { NotLoaded, NotLoaded, New, LoadAd }, Calls(() => shown = ads.showAdMobInterstitialOnly()));
+		Assert.Equal(new[] { NotLoaded, NotLoaded, Destroyed, New, LoadAd }, Calls(() => shown = ads.showAdMobInterstitialOnly()));
 		Assert.False(shown);
-		Assert.Equal(new[] { NotLoaded, NotLoaded, Load, New, LoadAd, NoCb, CacheCb }, Calls(ads.showChartboostOnly));
+		Assert.Equal(new[] { NotLoaded, NotLoaded, Load, Destroyed, New, LoadAd, NoCb, CacheCb }, Calls(ads.showChartboostOnly));
 		Assert.Equal(new[] { "+++showadmob", "AdMob.BannerView(" + Ads.BANNERID + ", Banner, Bottom)", "AdMob.BannerView.LoadAd(" + Ads.BANNERID + ")" }, Calls(ads.showAdmob));
 		Assert.Equal(new[] { "+++showbanner", "Adunion4Unity.ShowBanner(8)" }, Calls(ads.displayAdmob));
 		Assert.Equal(new[] { "Adunion4Unity.CloseBanner()" }, Calls(ads.hideAdmob));

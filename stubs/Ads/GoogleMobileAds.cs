@@ -86,5 +86,10 @@ namespace GoogleMobileAds.Api
         {
             Debug.Log("AdMob.InterstitialAd.Show(" + adUnitId + ")");
         }
+
+        public void Destroy()
+        {
+            Debug.Log("AdMob.InterstitialAd.Destroy(" + adUnitId + ")");
+        }
     }
 }
